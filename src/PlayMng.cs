@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Shows the saved steel total each frame.
+/// </summary>
+public class PlayMng : MonoBehaviour {
+
+	public Text txtSteel;
+
+
+	public void Start () {
+		// This local value is never read; the display reads PlayerPrefs directly.
+		float steel = PlayerPrefs.GetFloat("PLYSTEEL");
+	}
+	
+	public void Update () {
+		DispScore();
+	}
+
+	public void DispScore () {
+
+		txtSteel.text = "steel = " + PlayerPrefs.GetFloat("PLYSTEEL");
+	}
+}
