@@ -40,6 +40,7 @@ public class Lv1 : MonoBehaviour
 			{
 				// Restarting the count lets the button be used again with a fresh 70 taps.
 				ClickCountSt = 70f;
+				PlayerPrefs.SetInt("LV", 1);
 				canvas1.SetActive(false);
 				canvas2.SetActive(false);
 				canvaslv.SetActive(true);

@@ -31,6 +31,7 @@ public class Lv2 : MonoBehaviour
 			{
 				// Restarting the count lets the button be used again with a fresh 70 taps.
 				ClickCountSt = 70f;
+				PlayerPrefs.SetInt("LV", 2);
 				canvas1.SetActive(false);
 				canvas2.SetActive(false);
 				canvaslv.SetActive(true);

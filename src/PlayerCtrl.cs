@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class PlayerCtrl : MonoBehaviour {
 	
 	private int hp;
-	private GameMgrhard0 gameMgr;
+	private dynamic gameMgr;
 	private int killcount;
 	private int wincount;
 	private int initHP;
@@ -30,8 +30,9 @@ public class PlayerCtrl : MonoBehaviour {
 		hp = 100+30*PlayerPrefs.GetInt("FULLHPLV");
 		initHP = hp;
 		wincount = 10;
-		// Needs an object named GameManager that has GameMgrhard0, or the lookup throws.
-		gameMgr = GameObject.Find("GameManager").GetComponent<GameMgrhard0>();
+		// Takes the manager that GameManager holds: GameMgr in scplay, GameMgrhard0 in scplayhard.
+		GameObject manager = GameObject.Find("GameManager");
+		gameMgr = (MonoBehaviour)manager.GetComponent<GameMgr>() ?? manager.GetComponent<GameMgrhard0>();
 		killtext.text = "Killcount = " + killcount.ToString();
 
 	}
