@@ -47,6 +47,9 @@ namespace UnityEngine
             return clone;
         }
 
+        /// <summary>The components of type T on active objects of the scene.</summary>
+        public static T[] FindObjectsOfType<T>() => Host.Active().SelectMany(g => g.components.OfType<T>()).ToArray();
+
         /// <summary>Removes a GameObject from the scene at the end of the frame, or after t seconds of game time.</summary>
         public static void Destroy(Object obj, float t = 0f)
         {

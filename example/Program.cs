@@ -1,0 +1,7 @@
+// The start: builds scmain and reads typed commands, one a line, until the input ends or the game quits.
+using UnityEngine;
+
+Game.Start();
+string line;
+while (!Host.Quitting && (line = System.Console.ReadLine()) != null)
+    Game.Do(line);
