@@ -18,7 +18,7 @@ public static class Scenes
         Console.WriteLine("scene " + name);
         switch (name)
         {
-            case "scmain": Main(); break;
+            case "scmain": MainMenu(); break;
             case "sclevel": Level(); break;
             case "scupgrade": Shop(); break;
             case "scplay": Play(false); break;
@@ -64,7 +64,7 @@ public static class Scenes
 
     static AudioClip Clip(string name) => new AudioClip(name);
 
-    static void Main()
+    static void MainMenu()
     {
         GameObject menu = Obj("Menu"), canvas1 = Obj("canvas1"), canvas2 = Obj("canvas2"), grid = Obj("canvaslv");
         lvup main = menu.AddComponent<lvup>();

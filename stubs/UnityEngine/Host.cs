@@ -21,7 +21,7 @@ namespace UnityEngine
         /// <summary>Builds the named scene; set by the host program.</summary>
         public static Action<string> Build;
         public static string Scene { get; private set; }
-        public static bool Quitting { get; internal set; }
+        public static bool Quitting { get; set; }
         public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
         public static readonly HashSet<KeyCode> HeldKeys = new HashSet<KeyCode>();
         public const float FrameSeconds = 1f / 60f;
