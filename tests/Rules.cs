@@ -105,3 +105,108 @@ public class Rules : Play
         Assert.Equal(1f, Fill(label + " bar"));
     }
 }
+
+public class RoundRules : Play
+{
+    static void Kill() => GameObject.FindWithTag("Player").SendMessage("OnMonsterDie");
+
+    static float[] Totals() => new[] { "PLYPLASTIC", "PLYSTEEL", "PLYFOOD", "PLYGLASS", "PLYGUNPOWDER", "PLYTOOLKIT" }.Select(Float).ToArray();
+
+    [Fact]
+    public void KillsPayWithinTheirRangesAndTheWinAt10Plus5LvKillsAddsItsBonus()
+    {
+        Start("scplay", ("LV", 2), ("LUCKEYLV", 4), ("HARD", 1));
+        Do("wait 0.1");
+        float[] low = { 0.68f, 0.68f, 2.54f, 0.6f, 0.6f, 1.18f }, span = { 1f, 1f, 1.4f, 0.8f, 1f, 1.8f };
+        for (int kill = 1; kill <= 20; kill++)
+        {
+            float[] before = Totals();
+            Kill();
+            float[] paid = Totals().Zip(before, (a, b) => a - b).ToArray();
+            float bonus = kill == 20 ? 8f : 0f;
+            for (int r = 0; r < 6; r++)
+                Assert.InRange(paid[r], low[r] + bonus - 1e-4f, low[r] + span[r] + bonus + (kill == 20 ? 5f : 0f) + 1e-4f);
+            Do("wait 0.02");
+            Assert.Equal(kill == 20, Shown("canvase"));
+        }
+        Assert.Equal("Killcount = 20", Text("Kills"));
+        Do("wait 6");
+        Assert.Equal("WIN", Text("WINLOSE"));
+        Assert.Equal(1, Int("PAUSE"));
+    }
+
+    [Theory]
+    [InlineData("scplay")]
+    [InlineData("scplayhard")]
+    public void PunchesCost5PlusLvAndAnEmptyHpLosesTheRound(string scene)
+    {
+        Start(scene, ("LV", 4));
+        Do("look WALL");
+        for (int i = 0; i < 120 && Fill("HP bar") == 1f; i++) Do("wait 1");
+        float punches = (1f - Fill("HP bar")) / 0.09f;
+        Assert.True(punches > 0.999f && Math.Abs(punches - MathF.Round(punches)) < 1e-3f);
+        for (int i = 0; i < 120 && !Shown("WINLOSE"); i++) Do("wait 1");
+        Assert.Equal("LOSE", Text("WINLOSE"));
+        Assert.Equal(0.001f, Time.timeScale);
+    }
+
+    [Theory]
+    [InlineData("scplay", "barricate1", "BARRICATEDES", "monster(Clone)")]
+    [InlineData("scplayhard", "barricate01", "BARRICATEDES0", "monsterback(Clone)")]
+    public void ABarricadesFallTurnsTheMonstersToThePlayer(string scene, string barricade, string flag, string monster)
+    {
+        Start(scene, ("BARRICATELV", 1), ("LV", 10));
+        Do("wait 0.1");
+        Assert.Equal(0, Int(flag));
+        for (int i = 0; i < 200 && Int(flag) == 0; i++) Do("wait 0.5");
+        Assert.Equal(1, Int(flag));
+        Do("wait 1.2");
+        Assert.False(Shown(barricade));
+        var monsters = UnityEngine.Object.FindObjectsOfType<NavMeshAgent>().Where(a => a.name == monster).ToArray();
+        Assert.NotEmpty(monsters);
+        Assert.All(monsters, a => Assert.Equal(0f, a.destination.magnitude, 3));
+    }
+
+    [Fact]
+    public void ABarrelBlastHurtsEveryMonsterAndThePlayerByTheBarrelLevels()
+    {
+        Start("scplay", ("LV", 3), ("BARRELPOLV", 4), ("BARRELAREALV", 4));
+        Do("wait 22.1");
+        GameObject barrel = GameObject.Find("barrel(Clone)");
+        int monsters = Count("monster(Clone)");
+        Assert.True(monsters >= 3);
+        barrel.SendMessage("OnDamage");
+        Do("wait 0.02");
+        Assert.Equal(0.88f, Fill("HP bar"), 4);
+        Assert.Equal(monsters, UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>().Count(i => i.name == "monster HP" && Math.Abs(i.fillAmount - 6f / 61f) < 1e-4f));
+        Assert.Equal(0, Count("barrel(Clone)"));
+        Assert.Equal(0, Count("explosion(Clone)"));
+    }
+
+    [Theory]
+    [InlineData("scplay", "RESTARTBTN", "scplay")]
+    [InlineData("scplayhard", "RESTARTBTN", "scplayhard")]
+    [InlineData("scplay", "BACKBTN", "sclevel")]
+    public void RestartAndBackUndoThePause(string scene, string button, string loads)
+    {
+        Start(scene);
+        Do("look PAUSEBTN", "wait 1.7");
+        Assert.Equal((1, 0.001f), (Int("PAUSE"), Time.timeScale));
+        Do("look " + button, "wait 1.65");
+        Assert.Equal(scene, Host.Scene);
+        Do("wait 0.02");
+        Assert.Equal(loads, Host.Scene);
+        Assert.Equal((0, 1f), (Int("PAUSE"), Time.timeScale));
+    }
+
+    [Fact]
+    public void HardRoundSpawnsFromBothSidesAtTheHardInterval()
+    {
+        Start("scplayhard", ("LV", 10), ("HARD", 1));
+        Do("wait 9.4");
+        Assert.Equal(0, Count("monster(Clone)") + Count("monsterback(Clone)"));
+        Do("wait 0.2");
+        Assert.Equal((1, 1), (Count("monster(Clone)"), Count("monsterback(Clone)")));
+        Assert.Contains("HP : 110 / 110<", Text("monsterback HP text"));
+    }
+}
