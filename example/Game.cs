@@ -38,7 +38,7 @@ public static class Game
                 break;
             case "tap" when name != null:
                 int taps = 1;
-                if (words.Length > 2 && int.TryParse(words[^1], out taps)) name = string.Join(' ', words.Skip(1).SkipLast(1));
+                if (words.Length > 2 && int.TryParse(words[^1], out int n)) (taps, name) = (n, string.Join(' ', words.Skip(1).SkipLast(1)));
                 for (int i = 0; i < taps && !Host.Quitting; i++)
                 {
                     EventTrigger button = GameObject.Find(name)?.GetComponent<EventTrigger>();
