@@ -54,7 +54,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = FrameSeconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour b in Live().Where(b => !b.started))
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started))
                 if (IsLive(b)) { b.started = true; b.Send("Start", null, false); }
             Physics.Step(Active());
             Call("Update");
@@ -71,12 +71,11 @@ namespace UnityEngine
             if (levelToLoad != null) Load(levelToLoad);
         }
 
-        static IEnumerable<MonoBehaviour> Live() => Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToArray();
         static bool IsLive(MonoBehaviour b) => b.gameObject.inScene && b.gameObject.activeInHierarchy && b.enabled;
 
         static void Call(string message)
         {
-            foreach (MonoBehaviour b in Live())
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
                 if (b.started && IsLive(b)) b.Send(message, null, false);
         }
 
@@ -122,7 +121,6 @@ namespace UnityEngine
                 g.inScene = false;
                 scene.Remove(g);
             }
-            foreach (Coroutine c in coroutines.Where(c => c.owner.gameObject.destroyed).ToArray()) StopCoroutine(c);
         }
 
         internal static void LoadAtFrameEnd(string name) => levelToLoad = name;
