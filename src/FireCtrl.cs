@@ -157,6 +157,8 @@ public class FireCtrl : MonoBehaviour
         StartCoroutine(this.ShowMuzzleFlash());
         //sound
         source.PlayOneShot(fireSfx, 2.0f);
+        //bullet launch
+        Instantiate(bullet, firePos.position, firePos.rotation);
     }
     //muzzle flash
     IEnumerator ShowMuzzleFlash()

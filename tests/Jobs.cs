@@ -203,10 +203,10 @@ public class Jobs : Play
         Assert.Equal("bgm", GameObject.Find("bgm").GetComponent<AudioSource>().lastPlayed.name);
         Assert.Equal(Color.yellow, Gizmos.color);
 
-        FireCtrl gun = GameObject.Find("Gaze").GetComponent<FireCtrl>();
-        var bullet = (GameObject)Object.Instantiate(gun.bullet, Vector3.zero, Quaternion.identity);
-        Do("wait 1");
-        Assert.Equal(20f, bullet.transform.position.z, 1);
+        // The shot at 3 s launched one bullet, which has flown along the gaze at 20 units a second since.
+        Transform firePos = GameObject.Find("Gaze").GetComponent<FireCtrl>().firePos;
+        Assert.Equal(1, Count("bullet(Clone)"));
+        Assert.True(Vector3.Distance(GameObject.Find("bullet(Clone)").transform.position, firePos.position + firePos.forward * 22.7f) < 0.5f);
 
         Start("scupgrade", ("PLYSTEEL", 5));
         Do("wait 0.02");
