@@ -17,7 +17,7 @@ public class Lifetime : MonoBehaviour
     void Update()
     {
         //delete main camera prefab explodetion line-dot
-        lifeTime -= Time.deltaTime * 1000f;
+        lifeTime -= Time.deltaTime;
 
         if(lifeTime <= 0.0f)
         {

@@ -180,6 +180,10 @@ public class RoundRules : Play
         Assert.Equal(0.88f, Fill("HP bar"), 4);
         Assert.Equal(monsters, UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Image>().Count(i => i.name == "monster HP" && Math.Abs(i.fillAmount - 6f / 61f) < 1e-4f));
         Assert.Equal(0, Count("barrel(Clone)"));
+        Assert.Equal(1, Count("explosion(Clone)"));
+        Do("wait 2.9");
+        Assert.Equal(1, Count("explosion(Clone)"));
+        Do("wait 0.2");
         Assert.Equal(0, Count("explosion(Clone)"));
     }
 
