@@ -29,6 +29,8 @@ public class MonsterCtrl : MonoBehaviour
 
     //monster die check
     private bool isDie = false;
+    //attack sound flag held by this monster
+    private bool isAttackSound = false;
 
     //animator get param
     private Animator animator;
@@ -181,9 +183,11 @@ public class MonsterCtrl : MonoBehaviour
                     if (PlayerPrefs.GetInt("ATTACKSOUND") == 0)
                     {
                         PlayerPrefs.SetInt("ATTACKSOUND", 1);
+                        isAttackSound = true;
                         trsource.PlayOneShot(attackSfx, 0.7f);
                         yield return new WaitForSeconds(1.0f);
                         PlayerPrefs.SetInt("ATTACKSOUND", 0);
+                        isAttackSound = false;
                     }
                     break;
             }
@@ -319,6 +323,15 @@ public class MonsterCtrl : MonoBehaviour
     void IsGameWin()
     {
         Destroy(this.gameObject, 0.0f);
+    }
+
+    //attack sound flag release when the wait was cut off
+    void OnDestroy()
+    {
+        if (isAttackSound)
+        {
+            PlayerPrefs.SetInt("ATTACKSOUND", 0);
+        }
     }
 
     void hpText()

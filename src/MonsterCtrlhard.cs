@@ -18,6 +18,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 	private NavMeshAgent nvAgent;
 	
 	private bool isDie = false;
+	private bool isAttackSound = false;
 	
 	private Animator animator;
 	
@@ -170,9 +171,11 @@ public class MonsterCtrlhard : MonoBehaviour {
 				// across the group.
 				if(PlayerPrefs.GetInt("ATTACKSOUND") == 0){
 					PlayerPrefs.SetInt("ATTACKSOUND",1);
+					isAttackSound = true;
 					trsource.PlayOneShot(attackSfx, 0.7f);
 					yield return new WaitForSeconds(1.0f);
 					PlayerPrefs.SetInt("ATTACKSOUND",0);
+					isAttackSound = false;
 				}
 				
 				
@@ -305,6 +308,13 @@ public class MonsterCtrlhard : MonoBehaviour {
 	
 	void IsGameWin(){
 		Destroy(gameObject, 0.0f);
+	}
+	
+	// Frees ATTACKSOUND when this monster goes during its 1 s wait.
+	void OnDestroy(){
+		if(isAttackSound){
+			PlayerPrefs.SetInt("ATTACKSOUND",0);
+		}
 	}
 	
 	void hpText(){

@@ -148,6 +148,7 @@ public class RoundRules : Play
         for (int i = 0; i < 120 && !Shown("WINLOSE"); i++) Do("wait 1");
         Assert.Equal("LOSE", Text("WINLOSE"));
         Assert.Equal(0.001f, Time.timeScale);
+        Assert.Equal(0, Int("ATTACKSOUND"));
     }
 
     [Theory]

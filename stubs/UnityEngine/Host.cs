@@ -117,6 +117,7 @@ namespace UnityEngine
             go.transform.SetParent(null, false);
             foreach (GameObject g in go.Tree())
             {
+                foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().Where(b => b.started)) b.Send("OnDestroy", null, false);
                 g.destroyed = true;
                 g.inScene = false;
                 scene.Remove(g);
