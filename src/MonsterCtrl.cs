@@ -304,9 +304,9 @@ public class MonsterCtrl : MonoBehaviour
     {
         if (!isDie)
         {
-            // Barrel damage is 15 plus 10 per BARRELPOLV, so level 2 deals 35; unlike OnDamage,
-            // this does not refresh the HP text.
+            // Barrel damage is 15 plus 10 per BARRELPOLV, so level 2 deals 35.
             Hp -= 15+10* PlayerPrefs.GetInt("BARRELPOLV");
+            hpText();
             hpbar.fillAmount = (float)Hp / (float)HPbar;
             Debug.Log("Monster HP = " + Hp.ToString());
             if (Hp <= 0)

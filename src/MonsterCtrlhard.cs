@@ -288,12 +288,13 @@ public class MonsterCtrlhard : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Barrel damage is 15 plus 10 per BARRELPOLV; unlike OnDamage it does not update the HP text.
+	/// Barrel damage is 15 plus 10 per BARRELPOLV.
 	/// </summary>
 	void Expbarrel(){
 		
 		if(!isDie){
 			Hp -= 15+10*PlayerPrefs.GetInt("BARRELPOLV");
+			hpText();
 			hpbar.fillAmount = (float)Hp/(float)HPbar;
 			
 			Debug.Log("Monster HP = " + Hp.ToString());
