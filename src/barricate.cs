@@ -51,11 +51,11 @@ public class barricate : MonoBehaviour
         switch (PlayerPrefs.GetInt("BARRICATELV"))
         {
             case 0:
-                barrelpowerspend.text = "<color=#ff0000>Steel : 50" + "\nPlastic : 50" + "\nGlass : 50" + "\nGunpowder : 50" + "\nToolkit : 50" + "</Color>";
+                barrelpowerspend.text = "<color=#ff0000>Steel : 50" + "\nPlastic : 100" + "\nGlass : 75" + "\nGunpowder : 50" + "\nToolkit : 50" + "</Color>";
                 break;
 
             case 1:
-                barrelpowerspend.text = "<color=#ff0000>Steel : 100" + "\nPlastic : 100" + "\nGlass : 100" + "\nGunpowder : 100" + "\nToolkit : 100" + "</Color>";
+                barrelpowerspend.text = "<color=#ff0000>Steel : 100" + "\nPlastic : 200" + "\nGlass : 150" + "\nGunpowder : 100" + "\nToolkit : 100" + "</Color>";
                 break;
 
             case 2:

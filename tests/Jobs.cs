@@ -87,6 +87,11 @@ public class Jobs : Play
         Assert.Contains("LV.1<", Text("Gunpower LV"));
         Assert.Contains("Steel : 30", Text("Gunpower cost"));
         Assert.Equal("steel = 2", Text("Steel"));
+        Assert.Contains("Steel : 50\nPlastic : 100\nGlass : 75\n", Text("Barricade cost"));
+
+        Start("scupgrade", ("BARRICATELV", 1));
+        Do("wait 0.02");
+        Assert.Contains("Steel : 100\nPlastic : 200\nGlass : 150\n", Text("Barricade cost"));
     }
 
     [Fact]
