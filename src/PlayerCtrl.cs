@@ -72,7 +72,7 @@ public class PlayerCtrl : MonoBehaviour {
 		Debug.Log("Killcount : " + killcount.ToString());
 
 		// Ten kills plus five per LV win; LV 3 needs 25.
-		if(killcount >= wincount + 5*PlayerPrefs.GetInt("LV")){
+		if(killcount >= wincount + 5*PlayerPrefs.GetInt("LV") && !gameMgr.isGameWin){
 
 			gameMgr.isGameWin = true;
 
