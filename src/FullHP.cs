@@ -100,6 +100,7 @@ public class FullHP : MonoBehaviour
                             PlayerPrefs.SetInt("FULLHPLV", 2);
                             // Every step sets LUCKEYLV to the same value as FULLHPLV.
                             PlayerPrefs.SetInt("LUCKEYLV", 2);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -122,6 +123,7 @@ public class FullHP : MonoBehaviour
                             ClickCountSt = 100f;
                             PlayerPrefs.SetInt("FULLHPLV", 4);
                             PlayerPrefs.SetInt("LUCKEYLV", 4);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -142,6 +144,7 @@ public class FullHP : MonoBehaviour
                             ClickCountSt = 100f;
                             PlayerPrefs.SetInt("FULLHPLV", 6);
                             PlayerPrefs.SetInt("LUCKEYLV", 6);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -162,6 +165,7 @@ public class FullHP : MonoBehaviour
                             ClickCountSt = 100f;
                             PlayerPrefs.SetInt("FULLHPLV", 8);
                             PlayerPrefs.SetInt("LUCKEYLV", 8);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -182,6 +186,7 @@ public class FullHP : MonoBehaviour
                             ClickCountSt = 100f;
                             PlayerPrefs.SetInt("LUCKEYLV", 10);
                             PlayerPrefs.SetInt("FULLHPLV", 10);
+                            PlayerPrefs.Save();
                         }
                         else
                         {

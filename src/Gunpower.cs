@@ -112,6 +112,7 @@ public class Gunpower : MonoBehaviour
                             PlayerPrefs.SetInt("GUNPOWERLV", 2);
                             // RPMLV always moves to the same value as GUNPOWERLV.
                             PlayerPrefs.SetInt("RPMLV", 2);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -141,6 +142,7 @@ public class Gunpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("GUNPOWERLV", 4);
                             PlayerPrefs.SetInt("RPMLV", 4);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -168,6 +170,7 @@ public class Gunpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("GUNPOWERLV", 6);
                             PlayerPrefs.SetInt("RPMLV", 6);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -195,6 +198,7 @@ public class Gunpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("GUNPOWERLV", 8);
                             PlayerPrefs.SetInt("RPMLV", 8);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -222,6 +226,7 @@ public class Gunpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("GUNPOWERLV", 10);
                             PlayerPrefs.SetInt("RPMLV", 10);
+                            PlayerPrefs.Save();
                         }
                         else
                         {

@@ -145,6 +145,7 @@ public class barrelpower : MonoBehaviour
                             // label on the same step.
                             PlayerPrefs.SetInt("BARRELPOLV", 2);
                             PlayerPrefs.SetInt("BARRELAREALV", 2);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -184,6 +185,7 @@ public class barrelpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BARRELPOLV", 4);
                             PlayerPrefs.SetInt("BARRELAREALV", 4);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -221,6 +223,7 @@ public class barrelpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BARRELPOLV", 6);
                             PlayerPrefs.SetInt("BARRELAREALV", 6);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -258,6 +261,7 @@ public class barrelpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BARRELPOLV", 8);
                             PlayerPrefs.SetInt("BARRELAREALV", 8);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -295,6 +299,7 @@ public class barrelpower : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BARRELPOLV", 10);
                             PlayerPrefs.SetInt("BARRELAREALV", 10);
+                            PlayerPrefs.Save();
                         }
                         else
                         {

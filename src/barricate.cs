@@ -114,6 +114,7 @@ public class barricate : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             // The level is raised only after the balances are stored.
                             PlayerPrefs.SetInt("BARRICATELV", 1);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -153,6 +154,7 @@ public class barricate : MonoBehaviour
                             Debug.Log("glass : " + PlayerPrefs.GetFloat("PLYGLASS"));
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BARRICATELV", 2);
+                            PlayerPrefs.Save();
                         }
                         else
                         {

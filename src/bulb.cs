@@ -118,6 +118,7 @@ public class bulb : MonoBehaviour
                             // range, angle and brightness.
                             PlayerPrefs.SetInt("BULBLV", 1);
                             PlayerPrefs.SetInt("FLASHLV", 1);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -148,6 +149,7 @@ public class bulb : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BULBLV", 2);
                             PlayerPrefs.SetInt("FLASHLV", 2);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -177,6 +179,7 @@ public class bulb : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BULBLV", 3);
                             PlayerPrefs.SetInt("FLASHLV", 3);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -206,6 +209,7 @@ public class bulb : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BULBLV", 4);
                             PlayerPrefs.SetInt("FLASHLV", 4);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
@@ -235,6 +239,7 @@ public class bulb : MonoBehaviour
                             Debug.Log("toolkit : " + PlayerPrefs.GetFloat("PLYTOOLKIT"));
                             PlayerPrefs.SetInt("BULBLV", 5);
                             PlayerPrefs.SetInt("FLASHLV", 5);
+                            PlayerPrefs.Save();
                         }
                         else
                         {
