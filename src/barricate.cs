@@ -26,8 +26,8 @@ public class barricate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        BARRELPOWER();
-        Barrelpowerspend();
+        BARRICATE();
+        Barricatespend();
         // The fill is the share of the 100 clicks done; 25 left gives 0.75.
         countbar.fillAmount = (100 - ClickCountSt) / 100f;
 
@@ -38,14 +38,14 @@ public class barricate : MonoBehaviour
             ClickCountSt = 100;
         }
     }
-    public void BARRELPOWER()
+    public void BARRICATE()
     {
         // Unlike the barrel level, this one steps by 1 and is shown as stored. A missing key shows
         // LV.0.
         Barrelpower.text = "<color=#ff0000>LV." + PlayerPrefs.GetInt("BARRICATELV") + "</Color>";
     }
 
-    public void Barrelpowerspend()
+    public void Barricatespend()
     {
         // Values other than 0, 1 and 2 leave the previous label text.
         switch (PlayerPrefs.GetInt("BARRICATELV"))
