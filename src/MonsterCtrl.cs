@@ -39,7 +39,7 @@ public class MonsterCtrl : MonoBehaviour
     private int Hp;
     //HpUI part
     public Image hpbar;
-    private int HPbar;
+    private int initHP;
     public Text hptext;
     //monster's blood effect
     public GameObject bloodEffect;
@@ -52,7 +52,7 @@ public class MonsterCtrl : MonoBehaviour
     public AudioClip attackSfx;
     public AudioClip dieSfx;
     public AudioClip traceSfx;
-    private AudioSource trsource;
+    private AudioSource source;
     
     
     // Use this for initialization
@@ -60,10 +60,10 @@ public class MonsterCtrl : MonoBehaviour
     {
         //monster Hp point 
         Hp = 40 + 7* PlayerPrefs.GetInt("LV");
-        HPbar = Hp;
+        initHP = Hp;
         hpText();
         monsterTr = this.gameObject.GetComponent<Transform>(); //get monster axis
-        trsource = GetComponent<AudioSource>();
+        source = GetComponent<AudioSource>();
         playerTr = GameObject.FindWithTag("Player").GetComponent<Transform>();
         // The barricade is looked up only while BARRICATEDES is 0; later code that reads
         // barricateTr relies on that flag still being 0.
@@ -85,7 +85,7 @@ public class MonsterCtrl : MonoBehaviour
         //monster action nemerate
         StartCoroutine(this.MonsterAction());
         //prefix sound
-        trsource.PlayOneShot(spawnSfx, 0.5f);
+        source.PlayOneShot(spawnSfx, 0.5f);
     }
 
     //monster state check nemerate function
@@ -184,7 +184,7 @@ public class MonsterCtrl : MonoBehaviour
                     {
                         PlayerPrefs.SetInt("ATTACKSOUND", 1);
                         isAttackSound = true;
-                        trsource.PlayOneShot(attackSfx, 0.7f);
+                        source.PlayOneShot(attackSfx, 0.7f);
                         yield return new WaitForSeconds(1.0f);
                         PlayerPrefs.SetInt("ATTACKSOUND", 0);
                         isAttackSound = false;
@@ -201,14 +201,14 @@ public class MonsterCtrl : MonoBehaviour
         if (!isDie)
         {
             //pain sound
-            trsource.PlayOneShot(painSfx, 0.5f);
+            source.PlayOneShot(painSfx, 0.5f);
             //blood param start position(monster param part) Instantiate
             CreateBloodEffect((Vector3)_params[0]);
             //monster Hp member
             Hp -= (int)_params[1];
             hpText();
             // The ratio drops below 0 when damage overshoots the remaining health.
-            hpbar.fillAmount = (float)Hp / (float)HPbar; 
+            hpbar.fillAmount = (float)Hp / (float)initHP; 
             //monster Hp up
             if (Hp <= 0)
             {
@@ -236,7 +236,7 @@ public class MonsterCtrl : MonoBehaviour
 
             //monster die on
             isDie = true;
-            trsource.PlayOneShot(dieSfx, 1.0f);
+            source.PlayOneShot(dieSfx, 1.0f);
             //monster state die
             monsterState = MonsterState.die;
             //monster action stop
@@ -307,7 +307,7 @@ public class MonsterCtrl : MonoBehaviour
             // Barrel damage is 15 plus 10 per BARRELPOLV, so level 2 deals 35.
             Hp -= 15+10* PlayerPrefs.GetInt("BARRELPOLV");
             hpText();
-            hpbar.fillAmount = (float)Hp / (float)HPbar;
+            hpbar.fillAmount = (float)Hp / (float)initHP;
             Debug.Log("Monster HP = " + Hp.ToString());
             if (Hp <= 0)
             {
@@ -337,6 +337,6 @@ public class MonsterCtrl : MonoBehaviour
     void hpText()
     {
         // The text shows the maximum first and the current health second.
-        hptext.text = "<color=#0000ff>HP : " + HPbar.ToString() + " / " + Hp.ToString() + "</Color>";
+        hptext.text = "<color=#0000ff>HP : " + initHP.ToString() + " / " + Hp.ToString() + "</Color>";
     }
 }

@@ -28,7 +28,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 	
 	
 	public UnityEngine.UI.Image hpbar;
-	private int HPbar;
+	private int initHP;
 	public UnityEngine.UI.Text hptext;
 	
 	
@@ -42,7 +42,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 	public AudioClip dieSfx;
 	public AudioClip traceSfx;
 	
-	private AudioSource trsource;
+	private AudioSource source;
 	
 	private int Hp;
 	
@@ -51,12 +51,12 @@ public class MonsterCtrlhard : MonoBehaviour {
 		
 		// Monster HP grows by 7 per LV; LV 4 gives 68.
 		Hp = 40+ 7*PlayerPrefs.GetInt("LV");
-		HPbar = Hp;
+		initHP = Hp;
 		hpText();
 		
 		monsterTr = gameObject.GetComponent<Transform>();
 		
-		trsource = GetComponent<AudioSource>();
+		source = GetComponent<AudioSource>();
 		
 		playerTr = GameObject.FindWithTag("Player").GetComponent<Transform>();
 		
@@ -82,7 +82,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 		StartCoroutine(CheckMonsterState());
 		StartCoroutine(MonsterAction());
 		
-		trsource.PlayOneShot(spawnSfx, 0.5f);
+		source.PlayOneShot(spawnSfx, 0.5f);
 	}
 	
 
@@ -172,7 +172,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 				if(PlayerPrefs.GetInt("ATTACKSOUND") == 0){
 					PlayerPrefs.SetInt("ATTACKSOUND",1);
 					isAttackSound = true;
-					trsource.PlayOneShot(attackSfx, 0.7f);
+					source.PlayOneShot(attackSfx, 0.7f);
 					yield return new WaitForSeconds(1.0f);
 					PlayerPrefs.SetInt("ATTACKSOUND",0);
 					isAttackSound = false;
@@ -194,13 +194,13 @@ public class MonsterCtrlhard : MonoBehaviour {
 		
 		if(!isDie){
 			
-			trsource.PlayOneShot(painSfx, 0.5f);
+			source.PlayOneShot(painSfx, 0.5f);
 			
 			CreateBloodEffect((Vector3)_params[0]);
 			
 			Hp -= (int)_params[1];
 			hpText();
-			hpbar.fillAmount = (float)Hp/(float)HPbar;
+			hpbar.fillAmount = (float)Hp/(float)initHP;
 			
 			// Dying sets isDie, but the hit trigger below still fires once.
 			if(Hp <= 0){
@@ -219,11 +219,11 @@ public class MonsterCtrlhard : MonoBehaviour {
 		
 		if(!isDie){
 			
-			GameObject[] monsters = GameObject.FindGameObjectsWithTag("Player");
+			GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 			
-			foreach(GameObject monster in monsters){
+			foreach(GameObject player in players){
 				
-				monster.SendMessage("OnMonsterDie", SendMessageOptions.DontRequireReceiver);
+				player.SendMessage("OnMonsterDie", SendMessageOptions.DontRequireReceiver);
 			}
 			
 			// Stopping the coroutines first keeps them from moving the agent after death.
@@ -231,7 +231,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 			
 			isDie = true;
 			
-			trsource.PlayOneShot(dieSfx, 1.0f);
+			source.PlayOneShot(dieSfx, 1.0f);
 			monsterState = MonsterState.die;
 			
 			nvAgent.Stop();
@@ -295,7 +295,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 		if(!isDie){
 			Hp -= 15+10*PlayerPrefs.GetInt("BARRELPOLV");
 			hpText();
-			hpbar.fillAmount = (float)Hp/(float)HPbar;
+			hpbar.fillAmount = (float)Hp/(float)initHP;
 			
 			Debug.Log("Monster HP = " + Hp.ToString());
 			
@@ -320,6 +320,6 @@ public class MonsterCtrlhard : MonoBehaviour {
 	
 	void hpText(){
 		// Shows max HP first, then current HP.
-		hptext.text = "<color=#0000ff>HP : " + HPbar.ToString() + " / " + Hp.ToString() + "</Color>" ;  
+		hptext.text = "<color=#0000ff>HP : " + initHP.ToString() + " / " + Hp.ToString() + "</Color>" ;  
 	}
 }
