@@ -38,8 +38,8 @@ public class BarrelCtrl : MonoBehaviour
         Instantiate(ExpEffect, tr.position, Quaternion.identity);
 
         //find all human collider
-        GameObject[] Human = GameObject.FindGameObjectsWithTag("BODY");
-        foreach (GameObject o in Human)
+        GameObject[] monsters = GameObject.FindGameObjectsWithTag("BODY");
+        foreach (GameObject o in monsters)
         {
             // DontRequireReceiver lets tagged objects without an Expbarrel method be skipped
             // without an error.
@@ -47,8 +47,8 @@ public class BarrelCtrl : MonoBehaviour
         }
 
         //find all human barricate collider
-        GameObject[] Humanback = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject o in Humanback)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject o in players)
         {
             o.SendMessage("Expbarrel", SendMessageOptions.DontRequireReceiver);
         }
