@@ -59,14 +59,14 @@ public class FireCtrl : MonoBehaviour
         if (timer >= attackCoolTime)
         {
             //barricate do not shot
-            int layer = ~(1 << LayerMask.NameToLayer("barricate"));
+            int layerMask = ~(1 << LayerMask.NameToLayer("barricate"));
             //automatic fire
             Fire();
             timer = 0.0f;
 
             RaycastHit hit;
             //all layer barricate up
-            if (Physics.Raycast(firePos.position, firePos.forward, out hit, 100.0f, layer))
+            if (Physics.Raycast(firePos.position, firePos.forward, out hit, 100.0f, layerMask))
             {
                 //human collider check 
                 if (hit.collider.tag == "BODY")
