@@ -208,7 +208,7 @@ public class MonsterCtrl : MonoBehaviour
             Hp -= (int)_params[1];
             hpText();
             // The ratio drops below 0 when damage overshoots the remaining health.
-            hpbar.fillAmount = (float)Hp / (float)initHP; 
+            hpbar.fillAmount = (float)Hp / initHP; 
             //monster Hp up
             if (Hp <= 0)
             {
@@ -307,7 +307,7 @@ public class MonsterCtrl : MonoBehaviour
             // Barrel damage is 15 plus 10 per BARRELPOLV, so level 2 deals 35.
             Hp -= 15+10* PlayerPrefs.GetInt("BARRELPOLV");
             hpText();
-            hpbar.fillAmount = (float)Hp / (float)initHP;
+            hpbar.fillAmount = (float)Hp / initHP;
             Debug.Log("Monster HP = " + Hp.ToString());
             if (Hp <= 0)
             {

@@ -200,7 +200,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 			
 			Hp -= (int)_params[1];
 			hpText();
-			hpbar.fillAmount = (float)Hp/(float)initHP;
+			hpbar.fillAmount = (float)Hp/initHP;
 			
 			// Dying sets isDie, but the hit trigger below still fires once.
 			if(Hp <= 0){
@@ -295,7 +295,7 @@ public class MonsterCtrlhard : MonoBehaviour {
 		if(!isDie){
 			Hp -= 15+10*PlayerPrefs.GetInt("BARRELPOLV");
 			hpText();
-			hpbar.fillAmount = (float)Hp/(float)initHP;
+			hpbar.fillAmount = (float)Hp/initHP;
 			
 			Debug.Log("Monster HP = " + Hp.ToString());
 			

@@ -110,8 +110,8 @@ public class PlayerCtrl : MonoBehaviour {
 			hp = hp- (5+PlayerPrefs.GetInt("LV"));
 			Debug.Log ("Player HP = " + hp.ToString());
 
-			imgHpbar1.fillAmount = (float)hp / (float)initHP ;
-			imgHpbar2.fillAmount = (float)hp / (float)initHP ;
+			imgHpbar1.fillAmount = (float)hp / initHP ;
+			imgHpbar2.fillAmount = (float)hp / initHP ;
 
 			// Checking isGameOver keeps further hits from running PlayerDie again.
 			if(hp <= 0 && !gameMgr.isGameOver){
@@ -147,8 +147,8 @@ public class PlayerCtrl : MonoBehaviour {
 		
 		hp = hp -(20-2*PlayerPrefs.GetInt("BARRELAREALV"));
 		
-		imgHpbar1.fillAmount = (float)hp / (float)initHP ;
-		imgHpbar2.fillAmount = (float)hp / (float)initHP ;
+		imgHpbar1.fillAmount = (float)hp / initHP ;
+		imgHpbar2.fillAmount = (float)hp / initHP ;
 
 		// Unlike a punch, this path does not check isGameOver, so PlayerDie can run again.
 		if(hp <= 0){

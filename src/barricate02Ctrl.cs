@@ -22,7 +22,7 @@ public class barricate02Ctrl : MonoBehaviour {
 		if(coll.gameObject.tag == "PUNCH"){
 			hp = hp- (5+PlayerPrefs.GetInt("LV"));
 			Debug.Log("Player HP = " + hp.ToString());
-			imgHpbar1.fillAmount = (float)hp / (float)initHP;
+			imgHpbar1.fillAmount = (float)hp / initHP;
 			if(hp <= 0){
 				// Once set, monsters switch their target to the player.
 				PlayerPrefs.SetInt ("BARRICATEDES0",1);

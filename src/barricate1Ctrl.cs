@@ -23,7 +23,7 @@ public class barricate1Ctrl : MonoBehaviour {
 		if(coll.gameObject.tag == "PUNCH"){
 			hp = hp- (5+PlayerPrefs.GetInt("LV"));
 			Debug.Log("Player HP = " + hp.ToString());
-			imgHpbar1.fillAmount = (float)hp / (float)initHP;
+			imgHpbar1.fillAmount = (float)hp / initHP;
 			if(hp <= 0){
 				PlayerPrefs.SetInt ("BARRICATEDES",1);
 				Destroy(this.gameObject, 0f);
