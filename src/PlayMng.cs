@@ -11,8 +11,6 @@ public class PlayMng : MonoBehaviour {
 
 
 	public void Start () {
-		// This local value is never read; the display reads PlayerPrefs directly.
-		float steel = PlayerPrefs.GetFloat("PLYSTEEL");
 	}
 	
 	public void Update () {
